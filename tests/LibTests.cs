@@ -4,6 +4,8 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Net;
+using System.Net.Sockets;
 using System.Runtime.Serialization;
 using Xunit;
 
@@ -60,6 +62,33 @@ namespace Lib
                 conn.Open();
                 Assert.Equal("QinLiao", new MySqlCommand("SELECT DATABASE()", conn).ExecuteScalar());
             }
+        }
+
+        [Fact]
+        public void SocketManagerTracksSocketsByRemoteEndPoint()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            TcpClient first = new TcpClient(), second = new TcpClient();
+            first.Connect((IPEndPoint)listener.LocalEndpoint);
+            Socket firstSocket = listener.AcceptSocket();
+            second.Connect((IPEndPoint)listener.LocalEndpoint);
+            Socket secondSocket = listener.AcceptSocket();
+            Dictionary<string, Socket> online = SocketManager.Instance.OnlineUsers;
+
+            SocketManager.Instance.AddSocket(firstSocket);
+            SocketManager.Instance.AddSocket(secondSocket);
+            Assert.Same(firstSocket, online[first.Client.LocalEndPoint.ToString()]);
+            Assert.Same(secondSocket, online[second.Client.LocalEndPoint.ToString()]);
+
+            SocketManager.Instance.RemoveSocket(firstSocket);
+            SocketManager.Instance.RemoveSocket(first.Client);
+            Assert.False(online.ContainsKey(first.Client.LocalEndPoint.ToString()));
+            Assert.Same(secondSocket, online[second.Client.LocalEndPoint.ToString()]);
+            Assert.Single(online);
+
+            SocketManager.Instance.RemoveSocket(secondSocket);
+            listener.Stop();
         }
     }
 }
