@@ -24,8 +24,8 @@ namespace Lib
             {
                 Type = EType.chat,
                 MsgBody = "你好",
-                ToUser = new Chat { MacName = "to", IpAddress = "10.0.0.2" },
-                FormUser = new Chat { MacName = "from", IpAddress = "10.0.0.1" },
+                ToUser = new Chat { MacName = "to", IpAddress = "127.0.0.2" },
+                FormUser = new Chat { MacName = "from", IpAddress = "127.0.0.1" },
                 MsgTextBox = new MsgRichTextBox(@"{\rtf1 hi}", faces, font, Color.Red, true)
             };
 
@@ -33,7 +33,7 @@ namespace Lib
 
             Assert.Equal(EType.chat, back.Type);
             Assert.Equal("你好", back.MsgBody);
-            Assert.Equal(new[] { "to", "10.0.0.2", "from", "10.0.0.1" },
+            Assert.Equal(new[] { "to", "127.0.0.2", "from", "127.0.0.1" },
                 new[] { back.ToUser.MacName, back.ToUser.IpAddress, back.FormUser.MacName, back.FormUser.IpAddress });
             Assert.Equal(@"{\rtf1 hi}", back.MsgTextBox.Rtf);
             Assert.Equal(2, back.MsgTextBox.MsgFace.Count);
