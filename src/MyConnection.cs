@@ -16,7 +16,7 @@ namespace Lib
             }
             catch (Exception e)      
             {
-                System.Windows.Forms.MessageBox.Show(e.Message.ToString());
+                System.Windows.Forms.MessageBox.Show(e.Message);
             }
             return conn;
         }
